@@ -56,9 +56,10 @@ namespace System.Management
                     found.Add(processor);
                 }
             }
-            else if (className == "Win32_VideoController" && Directory.Exists(HostFiles.Path("sys/bus/pci/devices")))
+            else if (className == "Win32_VideoController")
             {
-                foreach (string device in Directory.GetDirectories(HostFiles.Path("sys/bus/pci/devices")))
+                string devices = HostFiles.Path("sys/bus/pci/devices");
+                foreach (string device in Directory.Exists(devices) ? Directory.GetDirectories(devices) : new string[0])
                 {
                     if (File.ReadAllText(Path.Combine(device, "class")).StartsWith("0x03"))
                     {
