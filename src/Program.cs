@@ -49,16 +49,12 @@ namespace ComputeInformation
                 string BatteryStatus = SystemInformation.PowerStatus.BatteryChargeStatus.ToString();
                 string BatteryLife = SystemInformation.PowerStatus.BatteryLifePercent.ToString();
                
-                char[] splitchar = { ',' };
-                var result = BatteryLife.Split(splitchar);
                 // BatteryLifePercent is a fraction from 0 to 1, and its text form follows the
-                // current culture. Splitting on a comma keeps the part after it, so "0,75" gives
-                // "75". Text with no comma, such as "1" or "0.75", is kept whole.
-                string BatteryPercen = result[(result.Length - 1)];
+                // current culture, so the percentage is taken from the number.
+                string BatteryPercen = (SystemInformation.PowerStatus.BatteryLifePercent * 100).ToString();
 
                 Console.WriteLine("");
                 Console.WriteLine("Battery:");
-                // The status line is printed only when no battery is present.
                 if (BatteryStatus == "NoSystemBattery")
                 {
 
@@ -66,6 +62,10 @@ namespace ComputeInformation
                     Console.WriteLine(" » BatteryStatus : " + "Unknown");
                     
                     
+                }
+                else
+                {
+                    Console.WriteLine(" » BatteryStatus : " + BatteryStatus);
                 }
                 Console.WriteLine(" » BatteryLife: " + BatteryLife);
                 Console.WriteLine(" » BatteryPercen: " + BatteryPercen);
@@ -88,20 +88,26 @@ namespace ComputeInformation
                     try
                     {
                         // DriveFormat and TotalSize throw on drives that are not ready, such as an
-                        // empty optical drive. Any exception ends the disk listing at that drive
-                        // with no message.
+                        // empty optical drive. The error is printed and the listing goes on.
                         DriveInfo[] drives = DriveInfo.GetDrives();
                         foreach (DriveInfo drive in drives)
                         {
-                            Console.WriteLine(" » Name disk: " + drive.Name);
-                            Console.WriteLine(" » File systems: " + drive.DriveFormat);
+                            try
+                            {
+                                Console.WriteLine(" » Name disk: " + drive.Name);
+                                Console.WriteLine(" » File systems: " + drive.DriveFormat);
 
 
-                            // This is integer division by 1073741824, so the result is rounded
-                            // down to whole gigabytes. 536870912000 bytes prints 500, and 1.9 GiB
-                            // free prints 1.
-                            Console.WriteLine(" » Size disk: " + (drive.TotalSize / (1024 * 1024 * 1024)) + " Gb");
-                            Console.WriteLine(" » Free on disk: " + drive.AvailableFreeSpace / (1024 * 1024 * 1024) + " Gb");
+                                // This is integer division by 1073741824, so the result is rounded
+                                // down to whole gigabytes. 536870912000 bytes prints 500, and 1.9 GiB
+                                // free prints 1.
+                                Console.WriteLine(" » Size disk: " + (drive.TotalSize / (1024 * 1024 * 1024)) + " Gb");
+                                Console.WriteLine(" » Free on disk: " + drive.AvailableFreeSpace / (1024 * 1024 * 1024) + " Gb");
+                            }
+                            catch (Exception e)
+                            {
+                                Console.WriteLine(" » " + e.Message);
+                            }
                             Console.WriteLine("");
                         }
                     }

@@ -24,7 +24,7 @@ namespace ComputeInformation.Tests
             Write(root, "sys/bus/pci/devices/0000:00:03.0/uevent", "PCI_CLASS=20000\nPCI_ID=8086:100E\n");
             if (battery)
             {
-                Write(root, "sys/class/power_supply/BAT0/uevent", "POWER_SUPPLY_TYPE=Battery\nPOWER_SUPPLY_STATUS=Discharging\nPOWER_SUPPLY_CAPACITY=75\n");
+                Write(root, "sys/class/power_supply/BAT0/uevent", "POWER_SUPPLY_TYPE=Battery\nPOWER_SUPPLY_STATUS=Discharging\nPOWER_SUPPLY_CAPACITY=50\n");
             }
             Environment.SetEnvironmentVariable("HOST_ROOT", root);
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -52,8 +52,7 @@ namespace ComputeInformation.Tests
             Assert.Contains(" » Processor: Second CPU", report);
             Assert.Contains(" » VideoCards: 8086:5917", report);
             Assert.DoesNotContain("8086:100E", report);
-            Assert.Contains(" » BatteryPercen: 75", report);
-            Assert.DoesNotContain("BatteryStatus", report);
+            Assert.Contains(" » BatteryPercen: 50", report);
             Assert.Matches(" » Size monitor: \\d+ x \\d+", report);
             Assert.Contains("Capacity: 8 Gb", report);
             Assert.Contains(" » Name disk: ", report);
